@@ -1,0 +1,47 @@
+namespace Utility.Configuration
+{
+    public class CombinedOptionProvider : IOptionProvider
+    {
+        private IOptionProvider[] _providers;
+
+        public CombinedOptionProvider(params IOptionProvider[] providers)
+        {
+            _providers = providers;
+        }
+
+        public bool IsOptionSet(string name, string alias = null)
+        {
+            foreach (IOptionProvider provider in _providers)
+            {
+                if (provider.IsOptionSet(name, alias))
+                    return true;
+            }
+
+            return false;
+        }
+
+        public string GetStringOption(string name, string alias = null, string defaultValue = null)
+        {
+            foreach (IOptionProvider provider in _providers)
+            {
+                string value = provider.GetStringOption(name, alias);
+                if (value != null)
+                    return value;
+            }
+
+            return defaultValue;
+        }
+
+        public int GetIntOption(string name, string alias = null, int defaultValue = 0)
+        {
+            foreach (IOptionProvider provider in _providers)
+            {
+                int found = provider.GetIntOption(name, alias, 0);
+                if (found != 0)
+                    return found;
+            }
+
+            return defaultValue;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace HiveSharp.Engine
+{
+	public interface IClass : ITaggedObject, INamedObject
+	{
+		IModule Owner { get; }
+		List<IMethod> Methods { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace HiveSharp.Engine
+{
+	public interface ICustomObject
+	{
+		bool Initialize(Settings engineSettings);
+	}
+}

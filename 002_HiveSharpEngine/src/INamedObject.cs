@@ -1,0 +1,9 @@
+namespace HiveSharp.Engine
+{
+	public interface INamedObject
+	{
+		string Name { get; }
+		string Title { get; }
+		string Description { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace HiveSharp.Engine
+{
+	public interface IStorage : ITaggedObject, INamedObject, ICustomObject
+	{
+		IStorageFolder RootFolder { get; }
+	}
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace HiveSharp.Engine
+{
+	public interface ITaggedObject : INamedObject
+	{
+		List<string> Tags { get; }
+		bool IsPublished { get; }
+	}
+}
