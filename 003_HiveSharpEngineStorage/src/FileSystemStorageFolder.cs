@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace HiveSharp.Engine.Storage
 {
@@ -58,10 +59,22 @@ namespace HiveSharp.Engine.Storage
 		{
 			LoadChildren();
 
-			return null;
+			var children = new List<Object>();
+			children.AddRange(_childFolders.Where(folder => Matches(folder, searchTerm)));
+			children.AddRange(_childModules.Where(module => Matches(module, searchTerm)));
+			return children;
 		}
 
+		private static bool Matches(ITaggedObject obj, string searchTerm)
+		{
+			return Contains(obj.Name, searchTerm) || Contains(obj.Title, searchTerm)
+				|| (obj.Tags != null && obj.Tags.Any(tag => Contains(tag, searchTerm)));
+		}
 
+		private static bool Contains(string text, string searchTerm)
+		{
+			return (text != null) && (text.IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) >= 0);
+		}
 
 		private void LoadChildren()
 		{
@@ -70,6 +83,24 @@ namespace HiveSharp.Engine.Storage
 
 			_childFolders = new List<IStorageFolder>();
 			_childModules = new List<IModule>();
+
+			string relativePath = _relativePath ?? string.Empty;
+			string path = Path.Combine(_rootPath, relativePath);
+			foreach (string directory in Directory.GetDirectories(path))
+				_childFolders.Add(new FileSystemStorageFolder(_settings, this, _rootPath, Path.Combine(relativePath, Path.GetFileName(directory))));
+
+			IManager manager = Factory.CreateManager(_settings);
+			foreach (string file in Directory.GetFiles(path, "*.cs"))
+			{
+				try
+				{
+					_childModules.Add(manager.GetModule(file));
+				}
+				catch (NotPublishedException)
+				{
+					// A module that isn't published is left out, as a class with no published methods is
+				}
+			}
 		}
 	}
 }
