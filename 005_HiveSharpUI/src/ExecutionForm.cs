@@ -240,7 +240,7 @@ namespace HiveSharp.UI
         }
 
         // Show the error message to the user
-        MessageBox.Show(msg.ToString(), "Filed to open module",
+        MessageBox.Show(msg.ToString(), "Failed to open module",
           MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return;
       }
