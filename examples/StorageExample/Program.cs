@@ -17,7 +17,7 @@ namespace HiveSharp.Examples
 
 			Print(storage.RootFolder, storage.Name, "");
 
-			var term = options.GetStringOption("--find", "--f");
+			var term = options.GetStringOption("--find");
 			if (term != null)
 				foreach (INamedObject found in storage.RootFolder.FindChildren(term))
 					Console.WriteLine("Found: " + found.Name);
