@@ -34,7 +34,7 @@ public class Plain { public static int Twice(int n) { return 2 * n; } }
 
 		public static string Write(string code, string name = "sample.cs", string folder = null)
 		{
-			folder = folder ?? Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "hs-" + Guid.NewGuid().ToString("N"))).FullName;
+			folder = folder ?? Path.Combine(Path.GetTempPath(), "hs-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			string path = Path.Combine(folder, name);
 			File.WriteAllText(path, code);
