@@ -17,8 +17,10 @@ namespace HiveSharp.Tests
 
 		public UiTests()
 		{
-			// The usage history goes to a fresh application-data folder
+			// The usage history goes to a fresh application-data folder, and the file dialog's fallback
+			// folder (used when its remembered folder is gone) exists
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.GetDirectoryName(_module));
+			Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetDirectoryName(_module));
 		}
 
 		static T Find<T>(Form form, string name) where T : Control
