@@ -55,7 +55,9 @@ namespace HiveSharp.Setup.Cmd
 			{
 				throw new ApplicationException("Failed to register the file type handler");
 			}
-			commandKey.SetValue(null, System.IO.Path.Combine(options.InstallDir, "HiveSharpUI.exe") + " \"%1\"");
+			commandKey.SetValue(null, "\"" + System.IO.Path.Combine(options.InstallDir, "HiveSharpUI.exe") + "\" \"%1\"");
+			commandKey.Close();
+			shellKey.Close();
 		}
 
 		static void OnPostUninstall(Options options)
@@ -63,7 +65,7 @@ namespace HiveSharp.Setup.Cmd
 			string progID = GetProgID(false);
 			if (progID != null)
 			{
-				Registry.ClassesRoot.DeleteSubKeyTree(progID + @"\shell\OpenWithHiveSharp");
+				Registry.ClassesRoot.DeleteSubKeyTree(progID + @"\shell\OpenWithHiveSharp", false);
 			}
 		}
 
@@ -83,6 +85,7 @@ namespace HiveSharp.Setup.Cmd
 						key.SetValue(null, progID);
 					}
 				}
+				key.Close();
 				return progID;
 			}
 			return null;

@@ -29,13 +29,13 @@ namespace HiveSharp.Tests
 		[Fact]
 		public void PostInstallRegistersTheVerbAndPostUninstallRemovesIt()
 		{
-			Setup("postinstall", "--installDir", "/opt/hs");
+			Setup("postinstall", "--installDir", "\"/opt/Hive Sharp\"");
 			Assert.Equal("HiveSharp_cs", Value(".cs"));
 			Assert.Equal("Open with &HiveSharp", Value("HiveSharp_cs/shell/OpenWithHiveSharp"));
-			Assert.Equal("/opt/hs/logo.ico", Value("HiveSharp_cs/shell/OpenWithHiveSharp", "Icon"));
-			Assert.Equal("/opt/hs/HiveSharpUI.exe \"%1\"", Value("HiveSharp_cs/shell/OpenWithHiveSharp/command"));
+			Assert.Equal("/opt/Hive Sharp/logo.ico", Value("HiveSharp_cs/shell/OpenWithHiveSharp", "Icon"));
+			Assert.Equal("\"/opt/Hive Sharp/HiveSharpUI.exe\" \"%1\"", Value("HiveSharp_cs/shell/OpenWithHiveSharp/command"));
 
-			Setup("u", "--d", "/opt/hs");
+			Setup("u", "--d", "\"/opt/Hive Sharp\"");
 			Assert.False(Directory.Exists(Path.Combine(_registry, "ClassesRoot", "hivesharp_cs", "shell", "openwithhivesharp")));
 			Assert.Equal("HiveSharp_cs", Value(".cs"));
 		}
@@ -47,7 +47,7 @@ namespace HiveSharp.Tests
 			File.WriteAllText(Path.Combine(_registry, "ClassesRoot", ".cs", "values.xml"), "<values><value name=\"\" type=\"string\">VSFile</value></values>");
 			Setup("i", "--d", "/opt/hs");
 			Assert.Equal("VSFile", Value(".cs"));
-			Assert.Equal("/opt/hs/HiveSharpUI.exe \"%1\"", Value("VSFile/shell/OpenWithHiveSharp/command"));
+			Assert.Equal("\"/opt/hs/HiveSharpUI.exe\" \"%1\"", Value("VSFile/shell/OpenWithHiveSharp/command"));
 		}
 
 		[Fact]
