@@ -36,9 +36,8 @@ namespace Utility.Configuration
         {
             foreach (IOptionProvider provider in _providers)
             {
-                int found = provider.GetIntOption(name, alias, 0);
-                if (found != 0)
-                    return found;
+                if (provider.IsOptionSet(name, alias))
+                    return provider.GetIntOption(name, alias, defaultValue);
             }
 
             return defaultValue;

@@ -24,11 +24,12 @@ namespace HiveSharp.Tests
 		[Fact]
 		public void CombinedProvidersAskEachInTurn()
 		{
-			var options = new CombinedOptionProvider(new CommandLineOptionProvider(new[] { "--a", "1" }), new CommandLineOptionProvider(new[] { "--b", "2", "--a", "3" }));
+			var options = new CombinedOptionProvider(new CommandLineOptionProvider(new[] { "--a", "1", "--z", "0" }), new CommandLineOptionProvider(new[] { "--b", "2", "--a", "3", "--z", "5" }));
 			Assert.Equal("1", options.GetStringOption("--a"));
 			Assert.Equal("2", options.GetStringOption("--x", "--b"));
 			Assert.Equal(2, options.GetIntOption("--b"));
 			Assert.Equal(9, options.GetIntOption("--c", null, 9));
+			Assert.Equal(0, options.GetIntOption("--z", null, 9));
 			Assert.True(options.IsOptionSet("--b"));
 			Assert.Equal("none", options.GetStringOption("--c", null, "none"));
 		}
