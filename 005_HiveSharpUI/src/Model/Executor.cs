@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using HiveSharp.Engine;
 
 namespace HiveSharp.UI.Model
@@ -35,9 +36,13 @@ namespace HiveSharp.UI.Model
       // Append the invocation arguments
       foreach (IArgument arg in arguments)
       {
-        // Backslashes are doubled before quotes are escaped. Reversing the order would double the
-        // backslash added before each quote. For example, C:\x"y becomes C:\\x\"y.
-        string argVal = arg.Value.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        // Windows takes a backslash literally unless it comes before a quote, so there only the backslashes
+        // before a quote or the closing quote are doubled, and each quote is escaped: C:\x\"y becomes C:\x\\\"y.
+        // Elsewhere Mono splits the line as a shell does, so every backslash is doubled before the quotes are
+        // escaped: C:\x"y becomes C:\\x\"y.
+        string argVal = Environment.OSVersion.Platform == PlatformID.Win32NT
+          ? Regex.Replace(Regex.Replace(arg.Value, @"(\\*)""", @"$1$1\"""), @"(\\+)\z", "$1$1")
+          : arg.Value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         cmdLine.Append($" -{arg.Parameter.Name} \"{argVal}\"");
       }
 
@@ -45,7 +50,7 @@ namespace HiveSharp.UI.Model
       try
       {
         // Setup the main cmdline for the HiveSharp execution
-        Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HiveSharp.exe"), cmdLine.ToString());
+        Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HiveSharp.exe"), cmdLine.ToString())?.Dispose();
         // True means only that the process started. The method's own result is not awaited.
         return true;
       }
