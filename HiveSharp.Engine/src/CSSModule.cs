@@ -49,7 +49,7 @@ namespace HiveSharp.Engine
 
 		private System.Reflection.Assembly LoadAssembly(string script, bool isPath)
 		{
-			CSScriptLibrary.CSScript.GlobalSettings.InMemoryAsssembly = true;
+			CSScriptLibrary.CSScript.GlobalSettings.InMemoryAssembly = true;
 			CSScriptLibrary.CSScript.CacheEnabled = false;
 
 			if (isPath)

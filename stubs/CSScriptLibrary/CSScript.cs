@@ -11,7 +11,7 @@ namespace CSScriptLibrary
 {
 	public class Settings
 	{
-		public bool InMemoryAsssembly { get; set; }
+		public bool InMemoryAssembly { get; set; }
 	}
 
 	public static class CSScript
@@ -31,7 +31,7 @@ namespace CSScriptLibrary
 
 		private static System.Reflection.Assembly Compile(string scriptText, Func<CodeDomProvider, CompilerParameters, CompilerResults> compile)
 		{
-			var parameters = new CompilerParameters { GenerateInMemory = GlobalSettings.InMemoryAsssembly };
+			var parameters = new CompilerParameters { GenerateInMemory = GlobalSettings.InMemoryAssembly };
 			parameters.ReferencedAssemblies.Add("System.dll");
 			parameters.ReferencedAssemblies.Add("System.Core.dll");
 
