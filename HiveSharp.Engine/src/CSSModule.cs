@@ -39,8 +39,7 @@ namespace HiveSharp.Engine
 			if (_assembly == null)
 				throw new ApplicationException(string.Format("Failed to compile and load assembly from {0}", isPath ? '"' + script + '"' : "string"));
 
-			string i_name = ((string.IsNullOrEmpty(name)) && (isPath == true) ? System.IO.Path.GetFileNameWithoutExtension(script) : name);
-			InterpretAssembly(i_name);
+			InterpretAssembly(string.IsNullOrEmpty(name) && isPath ? System.IO.Path.GetFileNameWithoutExtension(script) : name);
 		}
 
 		#endregion

@@ -15,8 +15,7 @@ namespace HiveSharp.Engine
 
 		public IModule GetModule(string module)
 		{
-			var m = new CSSModule(EngineSettings, module);
-			return m;
+			return new CSSModule(EngineSettings, module);
 		}
 
 		public IClass GetClass(string module, string cls)
